@@ -150,11 +150,9 @@ public static class Jeu
         boutons[nom] = (canvas.GetComponent<Canvas>(), action);
     }
 
-    static GameObject Declencheur(string nom, string tag = "Untagged")
+    static void Declencheur(string nom, string tag = "Untagged")
     {
-        GameObject objet = new GameObject(nom) { tag = tag };
-        objet.AddComponent<Collider2D>();
-        return objet;
+        new GameObject(nom) { tag = tag }.AddComponent<Collider2D>();
     }
 
     // A door's trigger, and the marker where it sends the player.
