@@ -176,7 +176,7 @@ public class Interraction : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaving any trigger clears every flag and the counter, and hides the prompts.
+    /// Leaving any trigger clears every flag and the counter, hides the prompts and the shop, and frees the player.
     /// </summary>
     public void OnTriggerExit2D(Collider2D collision)
     {
@@ -187,6 +187,8 @@ public class Interraction : MonoBehaviour
         Coffre1 = false;
         canvasExclamation.GetComponent<Canvas>().enabled = false;
         compteurPhrase = 0;
+        canvasMagasinAchat.GetComponent<Canvas>().enabled = false;
+        gameObject.GetComponent<Mouvement_Joueur>().peutBouger = true;
     }
 
     public void Quitter()

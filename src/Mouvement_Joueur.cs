@@ -23,7 +23,7 @@ public class Mouvement_Joueur : MonoBehaviour
     }
     private void Update()
     {
-        // Input is only read while peutBouger is true; dialogs clear it.
+        // Input is only read while peutBouger is true; dialogs clear it and the player stops.
         if (peutBouger == true)
         {
 
@@ -49,6 +49,10 @@ public class Mouvement_Joueur : MonoBehaviour
 
             // Raw axes are -1, 0 or 1. For example, right at speed 2 gives a velocity of (2, 0).
             rbody.velocity = movement_vector * vitessePerso;
+        }
+        else
+        {
+            rbody.velocity = Vector2.zero;
         }
     }
 }

@@ -63,6 +63,7 @@ public class JeuTests
         string immobile = "position (0, 0) | vitesse (0, 0) | Is_Walking False | Input_x 0 | Input_y 0 | peutBouger False";
         Assert.Contains(immobile, Taper("enter Panneau1", "e", "right"));
         Assert.Contains(immobile, Taper("e", "exit Panneau1", "enter PnjMagasin1", "e", "e", "left"));
+        Assert.Contains("(0.25, 0) | vitesse (0, 0)", Taper("e", "enter Panneau2", "right e", ""));
     }
 
     [Fact]
@@ -156,6 +157,7 @@ public class JeuTests
             Assert.DoesNotContain("[Canvas", Taper("enter " + declencheur, "exit " + declencheur, "e"));
         }
         Assert.Contains("Coffre ouvert : False", Jeu.Ecran());
+        Assert.Contains("peutBouger True", Taper("enter PnjMagasin1", "e", "e", "exit PnjMagasin1"));
     }
 
     [Fact]
